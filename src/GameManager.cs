@@ -94,10 +94,11 @@ public class GameManager : MonoBehaviour {
         // A retry replays the stored target. A fresh start rolls a new one and widens the range.
         if (!StaticVariables._retryMission)
         {
-            // Once the stored target reaches 12, it is reset to 3 for the next roll.
+            // Once the stored target reaches 12, it is reset to 3, and so is the minimum of this roll.
             if (StaticVariables._presentKillTask >= 12)
             {
                 StaticVariables._presentKillTask = 3;
+                _prevTask = 3;
             }
             // The post-increment passes the old _prevTask as the inclusive minimum. The int Range
             // excludes its maximum, so min 5 and limit 9 gives 5 to 8.
@@ -115,6 +116,7 @@ public class GameManager : MonoBehaviour {
         else
         {
            LevelTarget = StaticVariables._presentKillTask;
+           StaticVariables._retryMission = false;
         }
         TargetRef = LevelTarget;
 

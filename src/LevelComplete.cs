@@ -104,9 +104,11 @@ public class LevelComplete : MonoBehaviour {
             if(LBoard.GetScreenRect().Contains(Input.mousePosition))
             {
                 Debug.Log("At Leadboard");
+                PlayGameServicesHandler.Instance.ShowLeaderBoard(null);
             }
             if(Achieve.GetScreenRect().Contains(Input.mousePosition))
             {
+                PlayGameServicesHandler.Instance.ShowAcheivements();
             }
         }
     }

@@ -46,7 +46,8 @@ public class LevelFail : MonoBehaviour {
             if (RetryButton.GetScreenRect().Contains(Input.mousePosition))
             {
                 // Reloads the level stored under the "Level" key, which GameManager writes at the
-                // start of each level.
+                // start of each level. The retry replays the stored target.
+                StaticVariables._retryMission = true;
                 Application.LoadLevel("Level" + PlayerPrefs.GetInt("Level").ToString());
             }
 
@@ -57,6 +58,7 @@ public class LevelFail : MonoBehaviour {
 
             if (Mgames.GetScreenRect().Contains(Input.mousePosition))
             {
+                AdsManager.Instance.ShowMoreGames();
             }
         }
     }

@@ -114,16 +114,16 @@ public class LevelSelection : MonoBehaviour {
             {
                 PlayerPrefs.SetInt("Level", CurrentIndex);
                 
-                // Lowercase "level" here, while LevelComplete builds "Level"; the name is passed
-                // to Loading as it is.
-                Loading.LevelToGo = "level" + CurrentIndex.ToString();
+                Loading.LevelToGo = "Level" + CurrentIndex.ToString();
                 Loading.intoGame = true;
                 Application.LoadLevel("Loading");
             }
 
             if (Back.GetScreenRect().Contains(Input.mousePosition))
             {
-                Application.LoadLevel("SharkSelection");
+                // The shark selection is a page of SharkMenu, which opens it on this value.
+                StaticVariables._goToMenu = "SharkSelection";
+                Application.LoadLevel("SharkMenu");
             }
 
         }

@@ -175,6 +175,10 @@ public class MenuManager : MonoBehaviour
         _storePage.MoveOutGUI();
         iTween.ScaleTo(_bubblePanel.gameObject, iTween.Hash("x", 1, "y", 1, "time", 1, "delay", 0.2, "easetype", iTween.EaseType.easeInOutCubic));
     }
+    public void LevelSelectionButton()
+    {
+        Application.LoadLevel("LevelSelection");
+    }
     public void StoreButton()
     {
 		iTween.ScaleTo (Btn_VideoInStore.gameObject, iTween.Hash ("x", 1, "y", 1, "time", 1, "delay", 0.2, "easetype", iTween.EaseType.easeInOutCubic));
@@ -308,6 +312,16 @@ public class MenuManager : MonoBehaviour
     }
     public void ChangeShark(int _nextButton)
     {
+        // The next button passes 1 and the previous button 0; the 2 that SharkSelection passes shows
+        // the shark without a step.
+        if (_nextButton == 1)
+        {
+            _sharkNumber++;
+        }
+        else if (_nextButton == 0)
+        {
+            _sharkNumber--;
+        }
         CheckLockUI();
         if (_sharkNumber > 1)
         {
@@ -612,12 +626,18 @@ public class MenuManager : MonoBehaviour
     }
     public void RateGameNow()
     {
+        mg_showRateMe.SetActive(true);
     }
     public void RateYes()
     {
+        mg_showRateMe.SetActive(false);
+        Application.OpenURL("market://details?id=com.example.angryshark2017");
+        PlayerPrefs.SetString(SharkGameEnum._ratedGame, "true");
     }
     public void RateNo()
     {
+        StaticVariables.sv_noRate = true;
+        mg_showRateMe.SetActive(false);
     }
     #endregion
 

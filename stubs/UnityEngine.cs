@@ -286,7 +286,8 @@ namespace UnityEngine
             live = false;
             build();
             live = true;
-            foreach (MonoBehaviour b in Behaviours()) Wake(b);
+            foreach (MonoBehaviour b in Behaviours())
+                if (b.gameObject.activeSelf) Wake(b);
         }
 
         internal static void Wake(MonoBehaviour b)

@@ -170,7 +170,6 @@ public class LevelTests : GameTest
         Run("wait 1.5");
         Assert.Equal(0, player.position.y);
         Assert.True(player.position.x > x);
-        Run("press Gameplay.Move 0");
     }
 
     [Fact]

@@ -54,7 +54,7 @@ namespace UnityEngine
             foreach (MonoBehaviour b in components.OfType<MonoBehaviour>().ToList())
             {
                 if (value) Host.Wake(b);
-                else if (b.awake && b.enabled) b.Send("OnDisable");
+                else Host.Disable(b);
             }
         }
 
@@ -277,9 +277,7 @@ namespace UnityEngine
                 Console.WriteLine("Scene '" + sceneName + "' couldn't be loaded: no scene of that name is registered");
                 return;
             }
-            foreach (GameObject o in objects.Where(o => o.activeSelf))
-                foreach (MonoBehaviour b in o.components.OfType<MonoBehaviour>().Where(b => b.awake && b.enabled))
-                    b.Send("OnDisable");
+            foreach (MonoBehaviour b in Behaviours()) Disable(b);
             objects.Clear();
             invokes.Clear();
             scene = sceneName;
@@ -298,6 +296,11 @@ namespace UnityEngine
                 b.Send("Awake");
             }
             if (b.enabled) b.Send("OnEnable");
+        }
+
+        internal static void Disable(MonoBehaviour b)
+        {
+            if (b.awake && b.enabled) b.Send("OnDisable");
         }
 
         /// <summary>The behaviours of active objects, as they stand when asked.</summary>
@@ -322,16 +325,14 @@ namespace UnityEngine
                     b.Send("Start");
                 }
             }
-            foreach (MonoBehaviour b in Behaviours().Where(b => b.started))
-                if (Runs(b)) b.Send("Update");
+            SendToStarted("Update");
             foreach (Call call in invokes.Where(c => c.at <= Time.now).ToList())
             {
                 if (call.repeat >= 0) call.at += call.repeat;
                 else invokes.Remove(call);
                 call.target.Send(call.method);
             }
-            foreach (MonoBehaviour b in Behaviours().Where(b => b.started))
-                if (Runs(b)) b.Send("OnGUI");
+            SendToStarted("OnGUI");
             Input.mouseDown = false;
             Input.keyDown = KeyCode.None;
             if (pending == null) return false;
@@ -339,6 +340,12 @@ namespace UnityEngine
             pending = null;
             Load(next);
             return true;
+        }
+
+        static void SendToStarted(string message)
+        {
+            foreach (MonoBehaviour b in Behaviours().Where(b => b.started))
+                if (Runs(b)) b.Send(message);
         }
 
         /// <summary>Frames at 60 a second for the given seconds of real time.</summary>

@@ -11,7 +11,8 @@ public class iTween : MonoBehaviour
 
     string kind;
     Hashtable args;
-    float elapsed;
+    float delay, time, elapsed;
+    EaseType ease;
     bool begun;
     Vector3 from, to;
 
@@ -39,6 +40,9 @@ public class iTween : MonoBehaviour
         iTween tween = target.AddComponent<iTween>();
         tween.kind = kind;
         tween.args = args;
+        tween.delay = tween.Number("delay", 0);
+        tween.time = tween.Number("time", 1);
+        Enum.TryParse(Convert.ToString(args["easetype"]), out tween.ease);
     }
 
     float Number(string key, float otherwise) => args.ContainsKey(key) ? Convert.ToSingle(args[key]) : otherwise;
@@ -57,7 +61,6 @@ public class iTween : MonoBehaviour
     void Update()
     {
         elapsed += Time.deltaTime;
-        float delay = Number("delay", 0), time = Number("time", 1);
         if (elapsed < delay) return;
         if (!begun)
         {
@@ -78,7 +81,6 @@ public class iTween : MonoBehaviour
 
     float Ease(float p)
     {
-        Enum.TryParse(Convert.ToString(args["easetype"]), out EaseType ease);
         switch (ease)
         {
             case EaseType.easeInOutCubic:

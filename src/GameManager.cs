@@ -189,8 +189,9 @@ public class GameManager : MonoBehaviour {
 
     void InputActions()
     {
-        // Back only opens the quit popup once the task has been seen.
-        if (Input.GetKeyDown(KeyCode.Escape) && Controller.sb_taskSeen)
+        // Back only opens the quit popup once the task has been seen, and not after the level has
+        // been won or failed.
+        if (Input.GetKeyDown(KeyCode.Escape) && Controller.sb_taskSeen && !LevelCompleted && !TimeManager.LevelFailed)
         {
             QuitLevelPopUp();
         }

@@ -66,6 +66,8 @@ public class LevelTests : GameTest
         Assert.Contains("ShowShareDialog", printed);
         Run("wait 1");
         Assert.Equal(0, Obj("LevelWinPage").transform.position.x);
+        Run("press Gameplay.SeeTask", "key Escape");
+        Assert.False(Obj("QuitPopup").activeSelf);
     }
 
     [Theory]
@@ -104,6 +106,8 @@ public class LevelTests : GameTest
         Assert.True(Obj("LevelFail").activeSelf);
         Assert.True(Get<AudioSource>("LevelFailMusic").isPlaying);
         Assert.Equal(1, Time.timeScale);
+        Run("key Escape");
+        Assert.False(Obj("QuitPopup").activeSelf);
     }
 
     [Fact]

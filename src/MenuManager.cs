@@ -192,9 +192,9 @@ public class MenuManager : MonoBehaviour
     public void MenuUI()
     {
         Invoke("SharkOff", 1);
-        ((GUITexture)_notEnoughMoney.GetComponent<GUITexture>()).enabled = true;
-        ((GUITexture)_sharkBougt.GetComponent<GUITexture>()).enabled = true;
-        ((GUITexture)_menuBubble.GetComponent<GUITexture>()).enabled = true;
+        _notEnoughMoney.GetComponent<GUITexture>().enabled = true;
+        _sharkBougt.GetComponent<GUITexture>().enabled = true;
+        _menuBubble.GetComponent<GUITexture>().enabled = true;
         _bubblePanel.gameObject.GetComponent<Renderer>().enabled = true;
 		Time.timeScale = 1;
         iTween.ScaleTo(_bubblePanel.gameObject, iTween.Hash("x", 0, "y", 0, "time", 0, "delay", 0, "easetype", iTween.EaseType.easeInOutCubic));
@@ -270,7 +270,7 @@ public class MenuManager : MonoBehaviour
     public void BackToTheme()
     {
         Invoke("SharkOff", 1);
-        ((GUITexture)_lock.GetComponent<GUITexture>()).enabled = false;
+        _lock.GetComponent<GUITexture>().enabled = false;
        
         print("back surface: " + _surface);
         Panel_BuyShark2.gameObject.SetActive(false);
@@ -455,7 +455,7 @@ public class MenuManager : MonoBehaviour
                 PlayerPrefs.SetInt(SharkGameEnum._inGameCash, PlayerPrefs.GetInt(SharkGameEnum._inGameCash) - 5000);
                 PlayerPrefs.SetInt(SharkGameEnum._sharkBought[0], 1);
                 iTween.FadeTo(_sharkBougt.gameObject, iTween.Hash("alpha", 1, "time", 0.5, "delay", 0, "easetype", iTween.EaseType.easeInOutCubic, "Oncomplete", "PopUpClose", "OnCompleteTarget", this.gameObject));
-                ((GUITexture)_lock.GetComponent<GUITexture>()).enabled = false;
+                _lock.GetComponent<GUITexture>().enabled = false;
             }
             else
             {
@@ -470,7 +470,7 @@ public class MenuManager : MonoBehaviour
                 PlayerPrefs.SetInt(SharkGameEnum._inGameCash, PlayerPrefs.GetInt(SharkGameEnum._inGameCash) - 10000);
                 PlayerPrefs.SetInt(SharkGameEnum._sharkBought[1], 1);
                 iTween.FadeTo(_sharkBougt.gameObject, iTween.Hash("alpha", 1, "time", 0.5, "delay", 0, "easetype", iTween.EaseType.easeInOutCubic, "Oncomplete", "PopUpClose", "OnCompleteTarget", this.gameObject));
-                ((GUITexture)_lock.GetComponent<GUITexture>()).enabled = false;
+                _lock.GetComponent<GUITexture>().enabled = false;
             }
             else
             {
@@ -484,7 +484,7 @@ public class MenuManager : MonoBehaviour
                 PlayerPrefs.SetInt(SharkGameEnum._inGameCash, PlayerPrefs.GetInt(SharkGameEnum._inGameCash) - 15000);
                 PlayerPrefs.SetInt(SharkGameEnum._sharkBought[2], 1);
                 iTween.FadeTo(_sharkBougt.gameObject, iTween.Hash("alpha", 1, "time", 0.5, "delay", 0, "easetype", iTween.EaseType.easeInOutCubic, "Oncomplete", "PopUpClose", "OnCompleteTarget", this.gameObject));
-                ((GUITexture)_lock.GetComponent<GUITexture>()).enabled = false;
+                _lock.GetComponent<GUITexture>().enabled = false;
             }
             else
             {
@@ -498,7 +498,7 @@ public class MenuManager : MonoBehaviour
                 PlayerPrefs.SetInt(SharkGameEnum._inGameCash, PlayerPrefs.GetInt(SharkGameEnum._inGameCash) - 20000);
                 PlayerPrefs.SetInt(SharkGameEnum._sharkBought[3], 1);
                 iTween.FadeTo(_sharkBougt.gameObject, iTween.Hash("alpha", 1, "time", 0.5, "delay", 0, "easetype", iTween.EaseType.easeInOutCubic, "Oncomplete", "PopUpClose", "OnCompleteTarget", this.gameObject));
-                ((GUITexture)_lock.GetComponent<GUITexture>()).enabled = false;
+                _lock.GetComponent<GUITexture>().enabled = false;
             }
             else
             {
@@ -518,77 +518,77 @@ public class MenuManager : MonoBehaviour
         if (PlayerPrefs.GetInt(SharkGameEnum._sharkBought[0]) == 1)
         {
             _shark2Price.text = string.Empty;
-            ((GUITexture)buy1.GetComponent<GUITexture>()).enabled = false;
-            ((GUITexture)_shark2Bubble.GetComponent<GUITexture>()).enabled = false;
+            buy1.GetComponent<GUITexture>().enabled = false;
+            _shark2Bubble.GetComponent<GUITexture>().enabled = false;
         }
         if (PlayerPrefs.GetInt(SharkGameEnum._sharkBought[1]) == 1)
         {
             _shark3Price.text = string.Empty;
-            ((GUITexture)buy2.GetComponent<GUITexture>()).enabled = false;
-            ((GUITexture)_shark3Bubble.GetComponent<GUITexture>()).enabled = false;
+            buy2.GetComponent<GUITexture>().enabled = false;
+            _shark3Bubble.GetComponent<GUITexture>().enabled = false;
         }
         if (PlayerPrefs.GetInt(SharkGameEnum._sharkBought[2]) == 1)
         {
             _shark4Price.text = string.Empty;
-            ((GUITexture)buy3.GetComponent<GUITexture>()).enabled = false;
-            ((GUITexture)_shark4Bubble.GetComponent<GUITexture>()).enabled = false;
+            buy3.GetComponent<GUITexture>().enabled = false;
+            _shark4Bubble.GetComponent<GUITexture>().enabled = false;
         }
         if (PlayerPrefs.GetInt(SharkGameEnum._sharkBought[3]) == 1)
         {
             _shark5Price.text = string.Empty;
-            ((GUITexture)buy4.GetComponent<GUITexture>()).enabled = false;
-            ((GUITexture)_shark5Bubble.GetComponent<GUITexture>()).enabled = false;
+            buy4.GetComponent<GUITexture>().enabled = false;
+            _shark5Bubble.GetComponent<GUITexture>().enabled = false;
         }
     }
     public void CheckLockUI()
     {
         if (_sharkNumber == 1)
         {
-            ((GUITexture)_lock.GetComponent<GUITexture>()).enabled = false;
+            _lock.GetComponent<GUITexture>().enabled = false;
         }
         else if (_sharkNumber == 2)
         {
             if (PlayerPrefs.GetInt(SharkGameEnum._sharkBought[0]) == 1)
             {
-                ((GUITexture)_lock.GetComponent<GUITexture>()).enabled = false;
+                _lock.GetComponent<GUITexture>().enabled = false;
                 Panel_BuyShark2.gameObject.SetActive(false);
             }
             else
             {
-                ((GUITexture)_lock.GetComponent<GUITexture>()).enabled = true;
+                _lock.GetComponent<GUITexture>().enabled = true;
             }
         }
         else if (_sharkNumber == 3)
         {
             if (PlayerPrefs.GetInt(SharkGameEnum._sharkBought[1]) == 1)
             {
-                ((GUITexture)_lock.GetComponent<GUITexture>()).enabled = false;
+                _lock.GetComponent<GUITexture>().enabled = false;
             }
             else
             {
-                ((GUITexture)_lock.GetComponent<GUITexture>()).enabled = true;
+                _lock.GetComponent<GUITexture>().enabled = true;
             }
         }
         else if (_sharkNumber == 4)
         {
             if (PlayerPrefs.GetInt(SharkGameEnum._sharkBought[2]) == 1)
             {
-                ((GUITexture)_lock.GetComponent<GUITexture>()).enabled = false;
+                _lock.GetComponent<GUITexture>().enabled = false;
             }
             else
             {
-                ((GUITexture)_lock.GetComponent<GUITexture>()).enabled = true;
+                _lock.GetComponent<GUITexture>().enabled = true;
             }
         }
         else if (_sharkNumber == 5)
         {
             if (PlayerPrefs.GetInt(SharkGameEnum._sharkBought[3]) == 1)
             {
-                ((GUITexture)_lock.GetComponent<GUITexture>()).enabled = false;
+                _lock.GetComponent<GUITexture>().enabled = false;
             }
             else
             {
-                ((GUITexture)_lock.GetComponent<GUITexture>()).enabled = true;
+                _lock.GetComponent<GUITexture>().enabled = true;
             }
         }
     }
@@ -683,7 +683,7 @@ public class MenuManager : MonoBehaviour
         {
 				PlayerPrefs.SetInt (SharkGameEnum._sharkBought [0], 1);
 				iTween.FadeTo (_sharkBougt.gameObject, iTween.Hash ("alpha", 1, "time", 0.5, "delay", 0, "easetype", iTween.EaseType.easeInOutCubic, "Oncomplete", "PopUpClose", "OnCompleteTarget", this.gameObject));
-				((GUITexture)_lock.GetComponent<GUITexture> ()).enabled = false;
+				_lock.GetComponent<GUITexture> ().enabled = false;
             CheckLockUI();
 
 			}

@@ -203,9 +203,7 @@ public class GameManager : MonoBehaviour {
     /// </summary>
     void AssignCurrentLevel()
     {
-        string scenename = SceneManager.GetActiveScene().name;
-        string editedscenename = scenename.Substring(5);
-        CurrentLevel = int.Parse(editedscenename);
+        CurrentLevel = int.Parse(SceneManager.GetActiveScene().name.Substring(5));
         StaticVariables._currentLevel = CurrentLevel;
         StaticVariables._nextLevel = CurrentLevel + 1;
 
@@ -226,8 +224,7 @@ public class GameManager : MonoBehaviour {
 
     void OnGUI()
     {
-        string tt = TargetsFinished.ToString() + "/" + LevelTarget.ToString();
-        CounterText.text = tt;
+        CounterText.text = TargetsFinished.ToString() + "/" + LevelTarget.ToString();
     }
 
     /// <summary>

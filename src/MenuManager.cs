@@ -673,9 +673,7 @@ public class MenuManager : MonoBehaviour
 	public string watchSuccess(){
 
         Debug.Log("watchSuccess::");
-        int num = PlayerPrefs.GetInt (videosKey, 5);
-		num -= 1;
-		PlayerPrefs.SetInt (videosKey, num);
+        PlayerPrefs.SetInt (videosKey, PlayerPrefs.GetInt (videosKey, 5) - 1);
         SetVideoCount();
         Debug.Log("Videos To watch:: "+PlayerPrefs.GetInt(videosKey,5));
         if (PlayerPrefs.GetInt(videosKey,5 ) <= 0)

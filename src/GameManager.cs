@@ -231,9 +231,9 @@ public class GameManager : MonoBehaviour {
     /// Scales design size to the screen. 84 wide on a 1920-wide screen is 1920 * 84 / 1280 = 126
     /// px.
     /// </summary>
-    void GuiTextureSizer(GUITexture guitextureName, float textureWidth, float textureHeight)
+    void GuiTextureSizer(GUITexture guiTexture, float textureWidth, float textureHeight)
     {
-        guitextureName.pixelInset = new Rect(0, 0, Screen.width * (textureWidth / buildTexPageWidth), Screen.height * (textureHeight / buildTexPageHeight));
+        guiTexture.pixelInset = new Rect(0, 0, Screen.width * (textureWidth / buildTexPageWidth), Screen.height * (textureHeight / buildTexPageHeight));
     }
 
     void LevelCompleteUI()

@@ -113,8 +113,8 @@ public class LevelComplete : MonoBehaviour {
         }
     }
 
-    void GuiTextureSizer(GUITexture guitextureName, float textureWidth, float textureHeight)
+    void GuiTextureSizer(GUITexture guiTexture, float textureWidth, float textureHeight)
     {
-        guitextureName.pixelInset = new Rect(0, 0, Screen.width * (textureWidth / buildTexPageWidth), Screen.height * (textureHeight / buildTexPageHeight));
+        guiTexture.pixelInset = new Rect(0, 0, Screen.width * (textureWidth / buildTexPageWidth), Screen.height * (textureHeight / buildTexPageHeight));
     }
 }

@@ -593,11 +593,11 @@ public class MenuManager : MonoBehaviour
         }
     }
     #endregion
-    void GuiTextureSizer(GUITexture guitextureName, float textureWidth, float textureHeight)
+    void GuiTextureSizer(GUITexture guiTexture, float textureWidth, float textureHeight)
 	{
 		// update for any screen size
 
-		guitextureName.pixelInset = new Rect(0, 0, (Screen.width) * (textureWidth / buildTexPageWidth), (Screen.height) * (textureHeight / buildTexPageHeight));
+		guiTexture.pixelInset = new Rect(0, 0, (Screen.width) * (textureWidth / buildTexPageWidth), (Screen.height) * (textureHeight / buildTexPageHeight));
 	}
     void SharkOff()
     {
